@@ -138,8 +138,8 @@ public class GridController : MonoBehaviour {
 				pathNodeGO.transform.parent = pathNodeBase.transform;
 			}
 			
-			GridNode start = path[0];
-			GridNode goal = path[path.Length - 1];
+			GridNode start = path[path.Length - 1];
+			GridNode goal = path[0];
 			
 			startArrow.transform.position = new Vector3(start.position.x, 0, start.position.y);
 			goalArrow.transform.position = new Vector3(goal.position.x, 0, goal.position.y);
