@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -30,7 +31,7 @@ public static class Program {
 				grid.createSpaces = args.Length > 4 && args[4] == "spaces";
 				at = 2;
 			}
-			grid.density = float.Parse(args[at], System.Globalization.CultureInfo.InvariantCulture);
+			grid.density = float.Parse(args[at], CultureInfo.InvariantCulture);
 			int seconds = int.Parse(args[at + 1]);
 
 			CallStart(grid);
@@ -44,7 +45,23 @@ public static class Program {
 			return 0;
 		}
 
-		Console.Error.WriteLine("usage: grid WIDTH HEIGHT DENSITY SECONDS | grid MAPFILE DENSITY SECONDS [spaces]");
+		if (args.Length == 4 && args[0] == "points") {
+			int start = int.Parse(args[2]);
+			PointGraphController points = CreatePoints(File.ReadAllLines(args[1]), start, int.Parse(args[3]));
+
+			CallStart(points);
+			foreach (PointGraphNodeController node in points.nodes) {
+				Console.WriteLine("{0} OnDrawGizmos:", node.gameObject.name);
+				node.OnDrawGizmos();
+			}
+			Console.WriteLine("{0} OnDrawGizmos:", points.gameObject.name);
+			points.OnDrawGizmos();
+			Console.WriteLine("{0} OnDrawGizmosSelected:", points.nodes[start].gameObject.name);
+			points.nodes[start].OnDrawGizmosSelected();
+			return 0;
+		}
+
+		Console.Error.WriteLine("usage: grid WIDTH HEIGHT DENSITY SECONDS | grid MAPFILE DENSITY SECONDS [spaces] | points WAYPOINTS START GOAL");
 		return 2;
 	}
 
@@ -58,6 +75,35 @@ public static class Program {
 		grid.startPrefab = new GameObject(prefabs[2]);
 		grid.goalPrefab = new GameObject(prefabs[3]);
 		return grid;
+	}
+
+	/// <summary>
+	/// One waypoint a line: x y z, then the 0-based numbers of the waypoints its one-way edges lead
+	/// to; each on a GameObject of its own, and a PointGraphController over them all.
+	/// </summary>
+	public static PointGraphController CreatePoints(string[] lines, int start, int goal) {
+		PointGraphNodeController[] nodes = new PointGraphNodeController[lines.Length];
+		for (int i = 0; i < lines.Length; i++) {
+			nodes[i] = new GameObject("Waypoint " + i).AddComponent<PointGraphNodeController>();
+		}
+		for (int i = 0; i < lines.Length; i++) {
+			string[] words = lines[i].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			float[] xyz = new float[3];
+			for (int axis = 0; axis < 3; axis++) {
+				xyz[axis] = float.Parse(words[axis], CultureInfo.InvariantCulture);
+			}
+			nodes[i].transform.position = new Vector3(xyz[0], xyz[1], xyz[2]);
+			nodes[i].edges = new PointGraphNodeController[words.Length - 3];
+			for (int edge = 0; edge < nodes[i].edges.Length; edge++) {
+				nodes[i].edges[edge] = nodes[int.Parse(words[3 + edge])];
+			}
+		}
+
+		PointGraphController points = new GameObject("Waypoint graph").AddComponent<PointGraphController>();
+		points.nodes = nodes;
+		points.searchStart = nodes[start];
+		points.searchGoal = nodes[goal];
+		return points;
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -73,5 +74,50 @@ public class SceneTests : IDisposable {
 
 		List<GameObject> second = AssertRoute(picture);
 		Assert.Empty(second.FindAll(first.Contains));
+	}
+
+	static readonly string[] waypoints = { "0 0 0 1 3", "4 0 1 0 2", "8 0 0", "2 0 6 4", "6 0 6 2" };
+
+	static string[] Drawn(Action draw) {
+		TextWriter console = Console.Out;
+		StringWriter drawn = new StringWriter();
+		Console.SetOut(drawn);
+		try {
+			draw();
+		} finally {
+			Console.SetOut(console);
+		}
+		return drawn.ToString().Split(new string[] { drawn.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+	}
+
+	[Fact]
+	public void PointGraphControllerDrawsShorterRouteAndNothingAgainstOneWayEdges() {
+		PointGraphController points = Program.CreatePoints(waypoints, 0, 2);
+		Program.CallStart(points);
+
+		string[] spheres = Drawn(points.OnDrawGizmos);
+		string[] route = { "(8, 0, 0)", "(4, 0, 1)", "(0, 0, 0)" };
+		Assert.Equal(route.Length, spheres.Length);
+		for (int i = 0; i < route.Length; i++) {
+			Assert.StartsWith("sphere ", spheres[i]);
+			Assert.EndsWith(" center " + route[i] + " radius 0.5", spheres[i]);
+		}
+
+		PointGraphController blocked = Program.CreatePoints(waypoints, 4, 3);
+		Program.CallStart(blocked);
+		Assert.Empty(Drawn(blocked.OnDrawGizmos));
+	}
+
+	[Fact]
+	public void PointGraphNodeControllerDrawsWaypointAndEachEdge() {
+		PointGraphController points = Program.CreatePoints(waypoints, 0, 2);
+
+		Assert.Equal(new string[] {
+			"wire sphere RGBA(1, 1, 1, 1) center (4, 0, 1) radius 0.25",
+			"line RGBA(0.5, 0.5, 0.5, 0.5) from (4, 0, 1) to (0, 0, 0)",
+			"cube RGBA(0.5, 0.5, 0.5, 0.5) center (3, 0, 0.75) size (0.2, 0.2, 0.2)",
+			"line RGBA(0.5, 0.5, 0.5, 0.5) from (4, 0, 1) to (8, 0, 0)",
+			"cube RGBA(0.5, 0.5, 0.5, 0.5) center (5, 0, 0.75) size (0.2, 0.2, 0.2)" },
+			Drawn(points.nodes[1].OnDrawGizmos));
 	}
 }

@@ -1,6 +1,7 @@
 // A plain stand-in for the Unity engine, not Unity: the log, and Gizmos in place of the renderer,
 // printing one line for each shape drawn.
 using System;
+using System.Globalization;
 
 namespace UnityEngine {
 
@@ -30,7 +31,7 @@ namespace UnityEngine {
 		}
 
 		static void Draw(string shape, string format, object first, object second) {
-			Console.WriteLine("{0} {1} {2}", shape, color, string.Format(format, first, second));
+			Console.WriteLine("{0} {1} {2}", shape, color, string.Format(CultureInfo.InvariantCulture, format, first, second));
 		}
 	}
 }

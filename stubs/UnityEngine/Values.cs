@@ -1,5 +1,7 @@
 // A plain stand-in for the Unity engine, not Unity: vectors, colours, maths, random numbers and
 // textures, with only the members that src/ and example/ call.
+using System.Globalization;
+
 namespace UnityEngine {
 
 	public struct Vector3 {
@@ -33,7 +35,7 @@ namespace UnityEngine {
 		}
 
 		public override string ToString() {
-			return string.Format("({0}, {1}, {2})", x, y, z);
+			return string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})", x, y, z);
 		}
 	}
 
@@ -65,7 +67,7 @@ namespace UnityEngine {
 		}
 
 		public override string ToString() {
-			return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
+			return string.Format(CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a);
 		}
 	}
 
