@@ -20,7 +20,8 @@ public class PointGraphController : MonoBehaviour {
 	
 	/// <summary>
 	/// Every node must exist before any edge is added, hence two passes. Edges are one-way; a link
-	/// back needs its own entry on the other controller.
+	/// back needs its own entry on the other controller. Empty slots and controllers outside nodes
+	/// are skipped.
 	/// </summary>
 	void BuildGraph() {
 		graph = new PointGraph();
@@ -32,7 +33,9 @@ public class PointGraphController : MonoBehaviour {
 
 		foreach (PointGraphNodeController nodeController in nodes) {
 			foreach (PointGraphNodeController connected in nodeController.edges) {
-                nodeController.node.Add(connected.node, Vector3.Distance(nodeController.node.point, connected.node.point));
+				if (connected != null && connected.graph == graph) {
+					nodeController.node.Add(connected.node, Vector3.Distance(nodeController.node.point, connected.node.point));
+				}
 			}
 		}
 	}

@@ -103,6 +103,11 @@ public class SceneTests : IDisposable {
 			Assert.EndsWith(" center " + route[i] + " radius 0.5", spheres[i]);
 		}
 
+		PointGraphController gaps = Program.CreatePoints(waypoints, 0, 2);
+		gaps.nodes[1].edges = new PointGraphNodeController[] { null, new GameObject("Outside").AddComponent<PointGraphNodeController>(), gaps.nodes[2] };
+		Program.CallStart(gaps);
+		Assert.Equal(spheres, Drawn(gaps.OnDrawGizmos));
+
 		PointGraphController blocked = Program.CreatePoints(waypoints, 4, 3);
 		Program.CallStart(blocked);
 		Assert.Empty(Drawn(blocked.OnDrawGizmos));
