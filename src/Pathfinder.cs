@@ -32,15 +32,15 @@ public class Pathfinder {
 		
 		List<PathNode> open = new List<PathNode>();
 		List<PathNode> closed = new List<PathNode>();
-		PathNode q, currentPath;
+		PathNode connectedPath, currentPath;
         PathNode bestMatch;
         GraphNode currentNode;
         bool success = false;
 
-        PathNode firstPasser = new PathNode(this, start, goal, null, 0);
+        PathNode startPath = new PathNode(this, start, goal, null, 0);
         PathNode final = null;
 
-		open.Add (firstPasser);
+		open.Add (startPath);
 
         int breaker = 0;
 
@@ -85,29 +85,29 @@ public class Pathfinder {
 					// A node reached again at a lower cost is updated in place on the open list,
 					// or moved back from closed to open.
 					foreach (GraphLink connectedLink in currentNode) {
-						q = new PathNode(this, connectedLink.node, goal, currentPath, currentPath.pastCost + connectedLink.cost);
+						connectedPath = new PathNode(this, connectedLink.node, goal, currentPath, currentPath.pastCost + connectedLink.cost);
 						bestMatch = open.Find (delegate (PathNode other) {
-							return other.Equals (q);
+							return other.Equals (connectedPath);
 						});
 						
 						PathNode bestClosedMatch = closed.Find (delegate (PathNode other) {
-							return other.Equals (q);
+							return other.Equals (connectedPath);
 						});
 						
 						
 						if (bestMatch != null) {
-							if (bestMatch.pastCost > q.pastCost) {
-								bestMatch.Copy (q);
+							if (bestMatch.pastCost > connectedPath.pastCost) {
+								bestMatch.Copy (connectedPath);
 							}
 						}
 						else if (bestClosedMatch != null) {
-							if (bestClosedMatch.pastCost > q.pastCost) {
+							if (bestClosedMatch.pastCost > connectedPath.pastCost) {
 								closed.Remove (bestClosedMatch);
-								open.Add (q);
+								open.Add (connectedPath);
 							}
 						}
 						else {
-							open.Add (q);
+							open.Add (connectedPath);
 						}
 					}
 					
