@@ -24,8 +24,7 @@ public abstract class GraphNode : IEnumerable<GraphLink> {
 	}
 
 	public bool Add (GraphNode node, float distance) {
-		GraphLink link = new GraphLink(node, distance);
-		links.Add (link);
+		links.Add (new GraphLink(node, distance));
 		return true;
 	}
 	
